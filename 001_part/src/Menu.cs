@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component. Game clones it from MazeDB as the [Menu] object.
+/// </summary>
+public class Menu : MonoBehaviour
+{
+}
