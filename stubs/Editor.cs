@@ -66,7 +66,7 @@ namespace UnityEditor
         public static bool OpenScene(string path)
         {
             Engine.Clear(true);
-            Application.loadedLevel = EditorBuildSettings.scenes.Where(s => s.enabled).ToList().FindIndex(s => s.path == path);
+            Application.loadedLevel = Application.levels.IndexOf(Path.GetFileNameWithoutExtension(path));
             return Application.loadedLevel >= 0;
         }
     }
@@ -90,7 +90,6 @@ namespace UnityEditor
 
     public static class AssetDatabase
     {
-        /// <summary>Keeps the asset under its path, named after the file.</summary>
         public static void CreateAsset(Object asset, string path)
         {
             asset.name = Path.GetFileNameWithoutExtension(path);

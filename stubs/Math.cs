@@ -47,7 +47,6 @@ namespace UnityEngine
         public static Vector3 Cross(Vector3 a, Vector3 b) =>
             new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 
-        /// <summary>The point the fraction t of the way from a to b, t clamped to 0..1.</summary>
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
@@ -82,7 +81,6 @@ namespace UnityEngine
         public static Quaternion Euler(float x, float y, float z) =>
             AngleAxis(y, Vector3.up) * AngleAxis(x, new Vector3(1f, 0f, 0f)) * AngleAxis(z, Vector3.forward);
 
-        /// <summary>The angle in degrees between two rotations, 0 to 180.</summary>
         public static float Angle(Quaternion a, Quaternion b)
         {
             float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
@@ -115,7 +113,6 @@ namespace UnityEngine
             return new Quaternion((f.x + r.z) / t, (f.y + u.z) / t, t / 4f, (r.y - u.x) / t);
         }
 
-        /// <summary>Turns from toward to by at most maxDegreesDelta.</summary>
         public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
         {
             float angle = Angle(from, to);
@@ -165,7 +162,6 @@ namespace UnityEngine
     {
         static readonly System.Random random = new System.Random();
 
-        /// <summary>A point spread evenly over the circle of radius 1.</summary>
         public static Vector2 insideUnitCircle
         {
             get

@@ -60,10 +60,9 @@ namespace UnityEngine
                         now.Add((a, b));
                 }
             foreach (var (a, b) in now.Where(pair => !touching.Contains(pair)))
-            {
-                Engine.SendToAll(a.gameObject, "OnTriggerEnter2D", b);
-                Engine.SendToAll(b.gameObject, "OnTriggerEnter2D", a);
-            }
+                foreach (var (self, other) in new[] { (a, b), (b, a) })
+                    foreach (var behaviour in self.gameObject.components.OfType<MonoBehaviour>().ToList())
+                        Engine.Send(behaviour, "OnTriggerEnter2D", other);
             touching = now;
         }
     }

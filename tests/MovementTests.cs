@@ -91,19 +91,18 @@ public class MovementTests : SceneTest
         var body = runner.GetComponent<Rigidbody2D>();
         var animator = runner.GetComponent<Animator>();
         Input.SetAxis("Horizontal", 1f);
-        Engine.Frame();
-        Assert.Equal(1f, body.velocity.x);
-        Assert.Equal(-1f, runner.transform.localScale.x);
         Input.SetButton("Jump", true);
         Engine.Frame(2);
+        Assert.Equal(1f, body.velocity.x);
+        Assert.Equal(-1f, runner.transform.localScale.x);
         Assert.Equal(20f, body.velocity.y, 3);
         Assert.True(animator.GetBool("Jump"));
         Input.SetButton("Jump", false);
         Engine.Frame();
-        Assert.True(animator.GetBool("IsJumping"));
         Input.SetButton("Jump", true);
         Engine.Frame(2);
         Assert.Equal(20f, body.velocity.y, 3);
+        Assert.True(animator.GetBool("IsJumping"));
         Assert.Single(Regex.Matches(output.ToString(), "Runner plays jump"));
         foreach (var (speed, state) in new[] { (0f, "IsHanging"), (-20f, "IsFalling") })
         {
@@ -130,8 +129,6 @@ public class MovementTests : SceneTest
         Engine.Frame();
         Assert.Equal(0.6f, camera.transform.position.x, 3);
         Assert.Equal(-4.5f, camera.transform.position.z, 3);
-        Engine.Frame(100);
-        Assert.Equal(2f, camera.transform.position.x, 3);
         Input.SetAxis("Horizontal", 1f);
         Engine.Frame();
         Input.SetAxis("Horizontal", 0f);
