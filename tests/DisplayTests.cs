@@ -35,7 +35,7 @@ public class DisplayTests : SceneTest
     {
         var screen = Screen<BlackOutSpace>();
         Input.SetButton("Jump", true);
-        Engine.Frame(3);
+        Engine.Frame(2);
         Assert.Equal(10f, screen.color.a);
         Input.SetButton("Jump", false);
         Engine.Frame();
