@@ -41,11 +41,7 @@ namespace UnityEngine
         public bool enabled = true;
 
         /// <summary>This renderer's own material.</summary>
-        public Material material
-        {
-            get => ownMaterial ??= new Material();
-            set => ownMaterial = value;
-        }
+        public Material material => ownMaterial ??= new Material();
     }
 
     public class MeshRenderer : Renderer { }

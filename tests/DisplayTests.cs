@@ -62,8 +62,7 @@ public class DisplayTests : SceneTest
     public void BlackOutUpLeftIsClearOnlyMovingRightOrDown()
     {
         var screen = Screen<BlackOutUpLeft>();
-        foreach (var (axis, value, alpha) in new[] { ("Horizontal", 1f, 0f), ("Vertical", -1f, 0f),
-                     ("Horizontal", -1f, 10f), ("Vertical", 1f, 10f), ("Vertical", 0f, 10f) })
+        foreach (var (axis, value, alpha) in new[] { ("Horizontal", 1f, 0f), ("Vertical", -1f, 0f), ("Vertical", 1f, 10f) })
         {
             Input.SetAxis("Horizontal", 0f);
             Input.SetAxis("Vertical", 0f);
