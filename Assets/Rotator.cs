@@ -12,7 +12,7 @@ public class Rotator : MonoBehaviour
 	public float rotationTime = 10f;
 	private float degreesPerRotation = 360f;
 	private float degreesPerSecond = 1f;
-	private Vector3 rotationDirection = new Vector3(0f, 0f, 1f);
+	private Vector3 rotationDirection = Vector3.forward;
 
 	void Awake()
 	{
@@ -33,9 +33,9 @@ public class Rotator : MonoBehaviour
 		float degrees = Time.fixedDeltaTime*degreesPerSecond;
 		rotatedDegrees += degrees;
 		// This count wraps past 360. The transform itself turns by the same step regardless.
-		if (rotatedDegrees > 360)
+		if (rotatedDegrees > degreesPerRotation)
 		{
-			rotatedDegrees = rotatedDegrees - 360;
+			rotatedDegrees = rotatedDegrees - degreesPerRotation;
 		}
 		transform.Rotate(degrees*rotationDirection.normalized);
 	}
