@@ -26,10 +26,7 @@ public class Fade : MonoBehaviour
         // delta must be positive or the loop never ends.
         while(alpha > 0f)
         {
-            foreach (MeshRenderer renderer in meshRenderers)
-            {
-                SetRenderAlpha(alpha);
-            }
+            SetRenderAlpha(alpha);
             alpha -= delta;
             yield return new WaitForSeconds(0.016667f);
         }     

@@ -13,7 +13,7 @@ public class LightController : MonoBehaviour {
 	{
 		// Angle in 0..180 from the unrotated pose. For example, 45° gives day 0.75 and night 0.25,
 		// which always sum to 1.
-		night = (Quaternion.Angle (source.rotation, Quaternion.LookRotation(Vector3.forward, Vector3.up)));
+		night = Quaternion.Angle (source.rotation, Quaternion.LookRotation(Vector3.forward, Vector3.up));
 		day = 180 - night;
 		day /= 180;
 		night /= 180;

@@ -47,7 +47,7 @@ public class PlayerController : MonoBehaviour
             // With an unlimited step this returns the LookRotation itself, which points the
             // sprite's up axis along the velocity.
             var q = Quaternion.RotateTowards(Quaternion.identity, 
-                Quaternion.LookRotation(Vector3.forward, (Vector3) rigidbody2d.velocity), float.PositiveInfinity);
+                Quaternion.LookRotation(Vector3.forward, rigidbody2d.velocity), float.PositiveInfinity);
 
             // A child named "Sprite" must exist.
             transform.Find("Sprite").rotation = q;
