@@ -3,7 +3,7 @@ using UnityEditor;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 5 to 15: what reads the keyboard, counts time, or sets what a renderer, light or text shows.</summary>
+/// <summary>What reads the keyboard, counts time, or sets what a renderer, light or text shows.</summary>
 public class DisplayTests : SceneTest
 {
     static SpriteRenderer Screen<T>() where T : Component

@@ -2,7 +2,7 @@ using UnityEditor;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 4: the start, the editor's play mode, the music and the game database.</summary>
+/// <summary>The start, the editor's play mode, the music and the game database.</summary>
 public class GameTests : SceneTest
 {
     static MazeDB CreateDB()

@@ -3,7 +3,7 @@ using UnityEditor;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 16 to 23: the players' controllers, the camera, the goal and the traffic crossing.</summary>
+/// <summary>The players' controllers, the camera, the goal and the traffic crossing.</summary>
 public class MovementTests : SceneTest
 {
     static T Cab<T>() where T : PlayerController
